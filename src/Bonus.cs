@@ -7,12 +7,6 @@ using UnityEngine.UI;
 /// </summary>
 public class Bonus : Items
 {
-    // Start is called before the first frame update
-    void Start()
-    {
-        
-    }
-
     // Update is called once per frame
     void Update()
     {

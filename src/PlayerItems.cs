@@ -60,9 +60,9 @@ public class PlayerItems : MonoBehaviour
         // the animator.
         if (master_controller.score <= -5)
         {
-            // This branch only shows the game over text and does not call GameOver.
             master_controller.score_text.text = "Weight : " + master_controller.score + " kg. Too thin ! ==> GAME OVER";
             anim.runtimeAnimatorController = Resources.Load<RuntimeAnimatorController>("Anim/ThinPlayer");
+            master_controller.GameOver();
         }
         else if (master_controller.score > -5 && master_controller.score < 0)
         {
@@ -83,6 +83,7 @@ public class PlayerItems : MonoBehaviour
         {
             master_controller.score_text.text = "Weight : + " + master_controller.score + " kg Too fat ! ==> GAME OVER";
             anim.runtimeAnimatorController = Resources.Load<RuntimeAnimatorController>("Anim/FatPlayer");
+            master_controller.GameOver();
         }
 
         // Loads by scene name, so the scene must be named "Main Menu" in the build settings.

@@ -57,4 +57,74 @@ public class GameTests
         Master.QuitGame();
         Assert.True(Application.quit);
     }
+
+    [Theory]
+    [InlineData("Bonus1", -1, 0.4f)]
+    [InlineData("Malus1", 1, 2.0f)]
+    public void PickupChangesWeightAndDragOnce(string item, int score, float drag)
+    {
+        StartLevel(1);
+        Program.Hit(item);
+        Assert.Equal(score, Master.score);
+        Assert.Equal(drag, Player.GetComponent<Rigidbody2D>().drag, 3);
+        Assert.True(Items.item_sound.isPlaying);
+        Program.Hit(item);
+        Assert.Equal(score, Master.score);
+    }
+
+    [Fact]
+    public void ItemsScoreBandsPickTextAnimatorAndGameOver()
+    {
+        var bands = new (int, string, string)[]
+        {
+            (-1, "Weight : -1 kg. You look good !", "Anim/Player"),
+            (0, "Weight : 0 kg. You look good !", "Anim/Player"),
+            (1, "Weight : + 1 kg. You look good !", "Anim/Player"),
+            (-2, "Weight : -2 kg. Be carrefull not being too thin (-4kg)", "Anim/ThinPlayer"),
+            (-3, "Weight : -3 kg. Be carrefull not being too thin (-4kg)", "Anim/ThinPlayer"),
+            (2, "Weight : + 2 kg. Be carrefull not being too fat (+4kg)", "Anim/FatPlayer"),
+            (3, "Weight : + 3 kg. Be carrefull not being too fat (+4kg)", "Anim/FatPlayer"),
+            (-4, "Weight : -4 kg. Too thin !", "Anim/ThinPlayer"),
+            (4, "Weight : + 4 kg Too fat !", "Anim/FatPlayer"),
+        };
+        foreach (var (score, text, controller) in bands)
+        {
+            StartLevel(1);
+            Master.score = score;
+            GameObject.Find("Malus1").GetComponent<Malus>().ItemEnter2D(Player.GetComponent<Collider2D>());
+            Assert.Equal(text, Score);
+            Assert.Equal(controller, Player.GetComponent<Animator>().runtimeAnimatorController.name);
+            Assert.Equal(score * score >= 16, Shown("GameOverMenu"));
+            Assert.Equal(score * score >= 16 ? 0 : 1, Time.timeScale);
+        }
+    }
+
+    [Theory]
+    [InlineData("Bonus", -1, 0.6f, "Weight : -5 kg. Too thin ! ==> GAME OVER")]
+    [InlineData("Malus", 1, 1.8f, "Weight : + 5 kg Too fat ! ==> GAME OVER")]
+    public void PlayerItemsChangeWeightAndEndTheGameAtFive(string kind, int score, float drag, string gameOver)
+    {
+        StartLevel(2);
+        Program.Hit(kind + 1);
+        Assert.Equal(score, Master.score);
+        Assert.Equal(drag, Player.GetComponent<Rigidbody2D>().drag, 3);
+        Program.Hit(kind + 1);
+        Assert.Equal(score, Master.score);
+        Assert.False(Shown("GameOverMenu"));
+        for (int i = 2; i <= 5; i++)
+            Program.Hit(kind + i);
+        Assert.Equal(gameOver, Score);
+        Assert.True(Shown("GameOverMenu"));
+        Assert.Equal(0, Time.timeScale);
+    }
+
+    [Fact]
+    public void PlayerItemsFinishWinsAndGoesToTheMainMenu()
+    {
+        StartLevel(2);
+        var text = GameObject.FindWithTag("Score").GetComponent<Text>();
+        Program.Hit("Finish");
+        Assert.Equal("You WIN !", text.text);
+        Assert.Equal("Main Menu", SceneManager.GetActiveScene().name);
+    }
 }
