@@ -26,10 +26,17 @@ public class MasterController : MonoBehaviour
         // reload.
         Time.timeScale = 1;
 
-        // Enable delegates
-        playerMovement += PlayerMovementMobile;
-        // Mobile handlers are wired here. The PC handlers exist but are never attached.
-        pauseGame += PauseGameMobile;
+        // Enable delegates: the mobile handlers on a mobile platform, the PC handlers elsewhere.
+        if (Application.isMobilePlatform)
+        {
+            playerMovement += PlayerMovementMobile;
+            pauseGame += PauseGameMobile;
+        }
+        else
+        {
+            playerMovement += PlayerMovementPC;
+            pauseGame += PauseGamePC;
+        }
         
         paused = false;
 

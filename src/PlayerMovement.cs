@@ -44,9 +44,9 @@ public class PlayerMovement : MonoBehaviour
             anim.SetBool("is_walking", true);
             anim.SetFloat("input_x", input_vector.x);
             anim.SetFloat("input_y", input_vector.y);
-            // Play restarts the clip on every moving frame, so the clip keeps restarting from its
-            // beginning.
-            playerWalking_sound.Play();
+            // Play restarts the clip, so it is started only when it is not already playing.
+            if (!playerWalking_sound.isPlaying)
+                playerWalking_sound.Play();
         }
         else 
         {

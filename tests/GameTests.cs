@@ -127,4 +127,67 @@ public class GameTests
         Assert.Equal("You WIN !", text.text);
         Assert.Equal("Main Menu", SceneManager.GetActiveScene().name);
     }
+
+    [Fact]
+    public void FinishPointOpensTheWinMenu()
+    {
+        StartLevel(1);
+        Program.Hit("Finish");
+        Assert.True(Shown("WinMenu"));
+        Assert.Equal(0, Time.timeScale);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void TiltOrKeysWalkThePlayerWithItsSound(bool mobile)
+    {
+        StartLevel(1, mobile);
+        var start = Player.transform.position;
+        if (mobile)
+            Input.acceleration = new Vector3(0.5f, 0.2f, 0);
+        else
+            Input.axes["Horizontal"] = 0.5f;
+        for (int i = 0; i < 30; i++)
+            Time.Frame();
+        var anim = Player.GetComponent<Animator>();
+        var sound = Player.GetComponent<AudioSource>();
+        Assert.Equal(true, anim.parameters["is_walking"]);
+        Assert.Equal(0.5f, anim.parameters["input_x"]);
+        Assert.True(sound.isPlaying && sound.time > 0.5f);
+        Assert.True(Player.transform.position.x > start.x);
+        Input.acceleration = default;
+        Input.axes.Clear();
+        Time.Frame();
+        Assert.Equal(false, anim.parameters["is_walking"]);
+        Assert.False(sound.isPlaying);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void HeldTouchOrEscapePausesAndResumeGameReverses(bool mobile)
+    {
+        StartLevel(1, mobile);
+        Input.acceleration = new Vector3(0.5f, 0, 0);
+        Input.axes["Horizontal"] = 0.5f;
+        if (mobile)
+            Input.touches = new[] { new Touch { phase = TouchPhase.Stationary } };
+        else
+            Input.released = KeyCode.Escape;
+        Time.Frame();
+        var ambient = Master.GetComponent<AudioSource>();
+        Assert.True(Master.paused && Shown("PausedMenu") && !ambient.isPlaying);
+        Assert.Equal(0, Time.timeScale);
+        var held = Player.transform.position;
+        Time.Frame();
+        Assert.Equal(held, Player.transform.position);
+        Input.touches = new Touch[0];
+        Master.ResumeGame();
+        Assert.False(Master.paused || Shown("PausedMenu"));
+        Assert.True(ambient.isPlaying);
+        Assert.Equal(1, Time.timeScale);
+        Time.Frame();
+        Assert.NotEqual(held, Player.transform.position);
+    }
 }
