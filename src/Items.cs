@@ -18,7 +18,7 @@ public class Items : MonoBehaviour
         master_controller = GameObject.FindWithTag("MasterController").GetComponent<MasterController>();
 
         // item_sound ends up as the AudioSource of whichever item started last, so the pickup
-        // sound plays from that object.
+        // sound takes its clip from that object.
         item_sound = GetComponent<AudioSource>();
         // Stop prevents an AudioSource set to play on awake from sounding before any pickup.
         item_sound.Stop();
@@ -38,7 +38,8 @@ public class Items : MonoBehaviour
         {
             Animator anim = collisionGameObject.GetComponent<Animator>();
 
-            item_sound.Play();
+            // Played from an object of its own, as the item that holds item_sound may be deactivated.
+            AudioSource.PlayClipAtPoint(item_sound.clip, this.gameObject.transform.position);
 
             // Score bands: -4 or less ends the game as too thin, -3 and -2 warn, -1 to 1 look
             // normal, 2 and 3 warn, 4 or more end the game as too fat.

@@ -67,7 +67,7 @@ public class GameTests
         Program.Hit(item);
         Assert.Equal(score, Master.score);
         Assert.Equal(drag, Player.GetComponent<Rigidbody2D>().drag, 3);
-        Assert.True(Items.item_sound.isPlaying);
+        Assert.True(GameObject.Find("One shot audio").GetComponent<AudioSource>().isPlaying);
         Program.Hit(item);
         Assert.Equal(score, Master.score);
     }
