@@ -83,11 +83,10 @@ public class MasterController : MonoBehaviour
         
     }
 
-    // Vitual joystick, keyboard or accelerometer
+    // Virtual joystick, keyboard or accelerometer
     Vector2 PlayerMovementPC()
     {
-        Vector2 playerInput = new Vector2(Input.GetAxisRaw("Horizontal"), Input.GetAxisRaw("Vertical"));
-        return playerInput;
+        return new Vector2(Input.GetAxisRaw("Horizontal"), Input.GetAxisRaw("Vertical"));
     }
 
     void PauseGamePC()
@@ -105,8 +104,7 @@ public class MasterController : MonoBehaviour
     // Mobile
     Vector2 PlayerMovementMobile()
     {
-        Vector2 playerInput = new Vector2(Input.acceleration.x, Input.acceleration.y);
-        return playerInput;
+        return new Vector2(Input.acceleration.x, Input.acceleration.y);
     }
 
     void PauseGameMobile()
